@@ -90,14 +90,13 @@ static class Scene
         GameObject bowLevel = new GameObject("BowLevel1");
         GameObject ragdoll = Child("Ragdoll", bowLevel, -1, 0, "ragdoll");
         ragdoll.AddComponent<Collider2d>();
-        ragdoll.AddComponent<Collider>();
+        ragdoll.AddComponent<Collider2D>();
         Child("Ragdoll2", bowLevel, 1, 0, "ragdoll2");
         Child("Link1", bowLevel, -1, 2, "Link").AddComponent<Collider2D>();
         Child("Link2", bowLevel, 1, 2, "Link").AddComponent<Collider2D>();
         GameObject arrow = Child("Arrow", bowLevel, -4, 0, "2Darrow");
         arrow.AddComponent<COll2dLitar>();
         arrow.AddComponent<Collider2D>();
-        arrow.AddComponent<Collider>();
         EngineHost.MakePrefab(bowLevel);
         bow.level1 = bowLevel.transform;
     }

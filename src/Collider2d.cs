@@ -6,10 +6,7 @@ public class Collider2d : MonoBehaviour {
 	
 	}
 
-	/// <summary>
-	/// This is the 3D callback, so it never fires for 2D physics contacts.
-	/// </summary>
-	void OnCollisionEnter(Collision coll) {
+	void OnCollisionEnter2D(Collision2D coll) {
 		if (coll.gameObject.tag == "2Darrow"){
 			Destroy(gameObject);
 		}

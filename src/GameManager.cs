@@ -20,6 +20,7 @@ public class GameManager : MonoBehaviour {
 	public Image image;
 	public bool isPress;
 	public bool isFailed; 
+	public bool isCompleted;
 	public Button button;
 	public Sprite Onsprite;
 	public Sprite Offsprite;
@@ -173,14 +174,14 @@ public class GameManager : MonoBehaviour {
         CompletedText.FAde = 1;
         StartCoroutine(DestroyCompleted());
         MenuBtn.SetActive(false);
-        // This must follow StartCoroutine: DestroyCompleted sets isPress to false before its first
-        // yield, so setting it earlier would be undone. While isPress is true, Escape cannot open
-        // the pause menu over the success message.
-        isPress = true;
+        // This must follow StartCoroutine: DestroyCompleted sets isCompleted to false before its
+        // first yield, so setting it earlier would be undone. While isCompleted is true, Escape
+        // cannot open the pause menu over the success message.
+        isCompleted = true;
     }
 
     IEnumerator DestroyCompleted() {
-        isPress = false;
+        isCompleted = false;
         yield return new WaitForSeconds(2.0f);
         CompletedText.FAde = 2;
         Debug.Log("Distrutto");
@@ -195,7 +196,7 @@ public class GameManager : MonoBehaviour {
 	/// </summary>
 	IEnumerator TurntoSelect() {
 		isFailed = false;
-		isPress = false;
+		isCompleted = false;
 		yield return new WaitForSeconds(.5f);
 		Destroy(GameObject.FindWithTag("Failed"));
 		SelectLevels();
@@ -313,7 +314,7 @@ public class GameManager : MonoBehaviour {
     }
 	private void Update() {
         //Qui inizio la gestione di dell'esci dal panel e dal gioco e riprendo dalla precedente stazione.
-        if (Input.GetKeyDown(KeyCode.Escape) && Quitfase == 2 && isFailed == false && isPress == false) { // quitpase2 vuol dire che sta nel game
+        if (Input.GetKeyDown(KeyCode.Escape) && Quitfase == 2 && isFailed == false && isCompleted == false) { // quitpase2 vuol dire che sta nel game
             OpenGameforPause();
             Time.timeScale = 0;
         }

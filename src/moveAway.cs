@@ -19,10 +19,10 @@ public class moveAway : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
 		{
-			// The result is a Vector3 and may carry a z component from the camera conversion, so
-			// the normalized push can be shorter than pushPower in the XY plane.
+			// The camera conversion carries the camera's z, so it is dropped before normalizing to
+			// keep the whole push in the XY plane.
 			Vector3 forceDirection = transform.position - Camera.main.ScreenToWorldPoint(Input.mousePosition);
-
+			forceDirection.z = 0;
 			forceDirection = forceDirection.normalized;
 			rb.AddForce(forceDirection * pushPower, ForceMode2D.Force);
 			// The velocity is set directly after AddForce, so its speed equals pushPower no matter

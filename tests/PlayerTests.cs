@@ -111,6 +111,8 @@ public class PlayerTests
         string[] screens = Screens(Play(NewFolder(), "click GameManager Play", "click MenuAnim Level1", "show", "tap 200 1500", "wait 0.5", "show"));
         float[] before = Position(screens[0], "Figure"), after = Position(screens[1], "Figure");
         Assert.True(after[0] > before[0] + 0.5f && after[1] < before[1] - 0.5f);
+        // The push is pushPower 50 a second in the plane, whatever z the camera stands at.
+        Assert.InRange(Math.Sqrt(Math.Pow(after[0] - before[0], 2) + Math.Pow(after[1] - before[1], 2)), 24.5, 25.5);
         Assert.Equal(new[] { after[0], after[1], after[2] - 10 }, Position(screens[1], "Camera"));
     }
 
@@ -132,6 +134,8 @@ public class PlayerTests
         Assert.True(Shows(screens[0], "PausaCanvas"));
         Assert.False(Shows(screens[1], "PausaCanvas"));
         Assert.True(output.IndexOf("Completato text") > output.IndexOf("> click GameManager ResumeGamefromPause"));
+        Assert.True(Shows(Screens(Play(NewFolder(), "click GameManager Mute", "click GameManager Play", "click MenuAnim Level1",
+            "wait 0.2", "key Escape", "show"))[0], "PausaCanvas"), "muted");
     }
 
     [Fact]
@@ -162,6 +166,11 @@ public class PlayerTests
         Assert.Contains("sound: click", parts[2]);
         Assert.Matches("MuteButton .* sprite SoundOff", screens[0]);
         Assert.Matches("MuteButton .* sprite SoundOn", screens[1]);
+        // A completed level leaves the mute button's state alone.
+        output = Play(NewFolder(), "click GameManager Mute", "click GameManager Play", "click MenuAnim Level1", "touch Head Sponge",
+            "wait 5", "click GameManager BacktoMenu", "click GameManager Mute", "show");
+        Assert.Contains("sound: click", output.Split("> click GameManager Mute")[2]);
+        Assert.Matches("MuteButton .* sprite SoundOn", Screens(output)[0]);
     }
 
     [Fact]

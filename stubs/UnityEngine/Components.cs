@@ -23,8 +23,6 @@ namespace UnityEngine
         public bool isTrigger;
     }
 
-    public class Collider : Component { }
-
     public class HingeJoint2D : Component
     {
         public Rigidbody2D connectedBody;
@@ -34,12 +32,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; }
         internal Collision2D(GameObject other) { gameObject = other; }
-    }
-
-    public class Collision
-    {
-        public GameObject gameObject { get; }
-        internal Collision(GameObject other) { gameObject = other; }
     }
 
     public class SpriteRenderer : Component

@@ -200,11 +200,6 @@ namespace UnityEngine
                     SendAll(b, "OnCollisionEnter2D", new Collision2D(a));
                 }
             }
-            if (a.GetComponent<Collider>() && b.GetComponent<Collider>())
-            {
-                SendAll(a, "OnCollisionEnter", new Collision(b));
-                SendAll(b, "OnCollisionEnter", new Collision(a));
-            }
         }
 
         static void SendAll(GameObject g, string message, object arg)
