@@ -124,7 +124,7 @@ static class Scene
         Child("Rope", level, 0, 4, "Line");
         GameObject camera = Child("Camera", level, 0, 2, "MainCamera");
         camera.AddComponent<Camera>();
-        var follow = camera.AddComponent<camfollow>();
+        var follow = camera.AddComponent<Camfollow>();
         Set(follow, "target", figure.transform);
         Set(follow, "offsetPosition", new Vector3(0, 0, -10));
         EngineHost.MakePrefab(level);

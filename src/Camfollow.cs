@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class camfollow : MonoBehaviour
+public class Camfollow : MonoBehaviour
 {
 
     [SerializeField]
