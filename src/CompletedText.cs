@@ -10,21 +10,21 @@ public class CompletedText : MonoBehaviour
 	/// Static and shared by every instance: 1 fades in, 2 fades out, and the first instance to read
 	/// it resets it to 0.
 	/// </summary>
-	public static int FAde;
+	public static int Fade;
 	void Start () 
 	{		
 
 	}
 	void Update() 
 	{
-		if (FAde == 1) 
+		if (Fade == 1) 
 		{
-			FAde = 0;
+			Fade = 0;
 			StartCoroutine(FadeTextToFullAlpha(1f, GetComponent<Text>()));
 		}
-		if (FAde == 2) 
+		if (Fade == 2) 
 		{
-			FAde = 0;
+			Fade = 0;
 			StartCoroutine(FadeTextToZeroAlpha(1f, GetComponent<Text>()));
 		}
 	}

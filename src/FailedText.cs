@@ -7,9 +7,9 @@ public class FailedText : MonoBehaviour
 	public float speed;
 	public float speedOut;
 	/// <summary>
-	/// A separate static from CompletedText.FAde, so the two texts are triggered independently.
+	/// A separate static from CompletedText.Fade, so the two texts are triggered independently.
 	/// </summary>
-	public static int FAde;
+	public static int Fade;
 	void Start () 
 	{
 		
@@ -17,14 +17,14 @@ public class FailedText : MonoBehaviour
 
 	void Update()
 	{
-		if (FAde == 1) 
+		if (Fade == 1) 
 		{
-			FAde = 0;
+			Fade = 0;
 			StartCoroutine(FadeTextToFullAlpha(1f, GetComponent<Text>()));
 		}
-		if (FAde == 2) 
+		if (Fade == 2) 
 		{
-			FAde = 0;
+			Fade = 0;
 			StartCoroutine(FadeTextToZeroAlpha(1f, GetComponent<Text>()));
 		}
 	}

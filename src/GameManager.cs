@@ -81,7 +81,7 @@ public class GameManager : MonoBehaviour {
         Audiomanager.BtnKlik = 1;
         MenuCanvas.SetActive(false);
 		SelectLevelsCanvas.SetActive(true);
-        MenuAnim.CAncella = 1;
+        MenuAnim.Cancella = 1;
 	}
 	//apro info
 	public void Openinfo() {
@@ -110,7 +110,7 @@ public class GameManager : MonoBehaviour {
 		GameCanvas.SetActive(false);
 		PausaCanvas.SetActive(false);
 		GameOverCanvas.SetActive(false);
-        MenuAnim.CAncella = 2;
+        MenuAnim.Cancella = 2;
         Destroy(GameObject.FindWithTag("livello"));
         Destroy(GameObject.FindWithTag("Completed"));
         Destroy(GameObject.FindWithTag("Failed"));
@@ -153,7 +153,7 @@ public class GameManager : MonoBehaviour {
     }
 	//se tocco il fantoccino compare e scompare il testo
 	public void SpawnFailed() {
-        FailedText.FAde = 1;
+        FailedText.Fade = 1;
         StartCoroutine(DestroyFailed());
         isFailed = true;
         MenuBtn.SetActive(false);
@@ -164,14 +164,14 @@ public class GameManager : MonoBehaviour {
     /// </summary>
     IEnumerator DestroyFailed() {
         yield return new WaitForSeconds(2.0f);
-        FailedText.FAde = 2;
+        FailedText.Fade = 2;
         Debug.Log("Distrutto failed");
         StartCoroutine(TurntoSelect());
         ImageFade.FadeNow = 1;
     }
     // passo in cheks missione completata
     public void SpawnCompleted() {
-        CompletedText.FAde = 1;
+        CompletedText.Fade = 1;
         StartCoroutine(DestroyCompleted());
         MenuBtn.SetActive(false);
         // This must follow StartCoroutine: DestroyCompleted sets isCompleted to false before its
@@ -183,7 +183,7 @@ public class GameManager : MonoBehaviour {
     IEnumerator DestroyCompleted() {
         isCompleted = false;
         yield return new WaitForSeconds(2.0f);
-        CompletedText.FAde = 2;
+        CompletedText.Fade = 2;
         Debug.Log("Distrutto");
         StartCoroutine(TurntoSelect());
         ImageFade.FadeNow = 1;
@@ -220,7 +220,7 @@ public class GameManager : MonoBehaviour {
 		PausaCanvas.SetActive(false);
 		GameOverCanvas.SetActive(false);
 		GameCanvas.SetActive(false);
-		MenuAnim.CAncella = 1;
+		MenuAnim.Cancella = 1;
 		ImageFade.FadeNow = 2;
 		Quitfase = 1;
 		Time.timeScale = 1;

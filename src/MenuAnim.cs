@@ -26,7 +26,7 @@ public class MenuAnim : MonoBehaviour
 	/// Static command slot polled in Update. A value of 1 runs DestroyPezzi and 2 spawns another
 	/// character. It is reset to 0 before acting, so each command runs once.
 	/// </summary>
-	public static int CAncella;
+	public static int Cancella;
 
 
 	public static int l2;
@@ -756,17 +756,17 @@ public class MenuAnim : MonoBehaviour
 		GO = go;
 		// Delete is copied before the checks below, so for one frame it shows the command that is
 		// about to be consumed.
-		Delete = CAncella;
-		// Zero or any value other than 1 or 2 leaves CAncella unchanged and does nothing.
-		if(CAncella == 1)
+		Delete = Cancella;
+		// Zero or any value other than 1 or 2 leaves Cancella unchanged and does nothing.
+		if(Cancella == 1)
 		{
 			// Cleared before acting so the command does not repeat on the next frame.
-			CAncella = 0;
+			Cancella = 0;
 			DestroyPezzi();
 		}
-		if(CAncella == 2)
+		if(Cancella == 2)
 		{
-			CAncella = 0;
+			Cancella = 0;
 			ChoseSpawn();
 		}
 
