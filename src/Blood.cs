@@ -37,7 +37,7 @@ public class Blood : MonoBehaviour
             // about to vanish.
             GetComponent<HingeJoint2D>().connectedBody = null;
             gameObject.GetComponent<SpriteRenderer>().enabled = false;
-            Transform newObj = Instantiate(PezzoBlood, transform.position, transform.rotation);
+            Instantiate(PezzoBlood, transform.position, transform.rotation);
             blood = 1;
             GameManager.ContattoMorto = 1;
             Alive = false;

@@ -43,7 +43,7 @@ public class GameManagerControll: MonoBehaviour {
 	IEnumerator WaitLiv1(){
 		// WaitForSeconds uses scaled time, so the level appears two seconds after selection.
 		yield return new WaitForSeconds (2.0f);
-		Transform newLevel = Instantiate(level1, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+		Instantiate(level1, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 	}
 
 	public void BackToMenu()

@@ -217,7 +217,7 @@ public class MenuAnim : MonoBehaviour
     {
 
             Debug.Log("Manikin 1 went");
-            Transform Man = (Transform)Instantiate(Man1, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+            Instantiate(Man1, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 
     }
 
@@ -240,7 +240,7 @@ public class MenuAnim : MonoBehaviour
             // returns 0. Each LevelN therefore always picks levels[N-1], and the list must hold at
             // least as many entries as the highest level button wired to it.
             Transform levelactive = levels[Random.Range(0, 1)];
-            Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+            Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
             GameManager.GameMode = 1;
             Mission = 1;
             ImageFade.FadeNow = 2;
@@ -260,7 +260,7 @@ public class MenuAnim : MonoBehaviour
 				Debug.Log("Loading level1");
 				// Range(1, 2) always returns 1, so level 2 is levels[1].
 				Transform levelactive = levels[Random.Range(1, 2)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 2;
 				// In this method Quitfase is set after the spawn, while the later LevelN methods
@@ -284,7 +284,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level2");
 				Transform levelactive = levels[Random.Range(2, 3)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 3;
 				ImageFade.FadeNow = 2;
@@ -302,7 +302,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level3");
 				Transform levelactive = levels[Random.Range(3, 4)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 4;
 				ImageFade.FadeNow = 2;
@@ -320,7 +320,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level5");
 				Transform levelactive = levels[Random.Range(4, 5)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 5;
 				ImageFade.FadeNow = 2;
@@ -338,7 +338,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level6");
 				Transform levelactive = levels[Random.Range(5, 6)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 6;
 				ImageFade.FadeNow = 2;
@@ -357,7 +357,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level7");
 				Transform levelactive = levels[Random.Range(6, 7)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 7;
 				ImageFade.FadeNow = 2;
@@ -375,7 +375,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level8");
 				Transform levelactive = levels[Random.Range(7, 8)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 8;
 				ImageFade.FadeNow = 2;
@@ -393,7 +393,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level9");
 				Transform levelactive = levels[Random.Range(8, 9)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 9;
 				ImageFade.FadeNow = 2;
@@ -411,7 +411,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level10");
 				Transform levelactive = levels[Random.Range(9, 10)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 10;
 				ImageFade.FadeNow = 2;
@@ -429,7 +429,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level11");
 				Transform levelactive = levels[Random.Range(10, 11)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 11;
 				ImageFade.FadeNow = 2;
@@ -446,7 +446,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level11");
 				Transform levelactive = levels[Random.Range(11, 12)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 12;
 				ImageFade.FadeNow = 2;
@@ -464,7 +464,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level12");
 				Transform levelactive = levels[Random.Range(12, 13)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 13;
 				ImageFade.FadeNow = 2;
@@ -482,7 +482,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level13");
 				Transform levelactive = levels[Random.Range(13, 14)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 14;
 				ImageFade.FadeNow = 2;
@@ -500,7 +500,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level14");
 				Transform levelactive = levels[Random.Range(14, 15)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 15;
 				ImageFade.FadeNow = 2;
@@ -518,7 +518,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level15");
 				Transform levelactive = levels[Random.Range(15, 16)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 16;
 				ImageFade.FadeNow = 2;
@@ -536,7 +536,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level16");
 				Transform levelactive = levels[Random.Range(16, 17)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 17;
 				ImageFade.FadeNow = 2;
@@ -554,7 +554,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level17");
 				Transform levelactive = levels[Random.Range(17, 18)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 18;
 				ImageFade.FadeNow = 2;
@@ -572,7 +572,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level18");
 				Transform levelactive = levels[Random.Range(18, 19)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 19;
 				ImageFade.FadeNow = 2;
@@ -590,7 +590,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level18");
 				Transform levelactive = levels[Random.Range(19, 20)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 20;
 				ImageFade.FadeNow = 2;
@@ -608,7 +608,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level19");
 				Transform levelactive = levels[Random.Range(20, 21)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 21;
 				ImageFade.FadeNow = 2;
@@ -626,7 +626,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level20");
 				Transform levelactive = levels[Random.Range(21, 22)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 22;
 				ImageFade.FadeNow = 2;
@@ -644,7 +644,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level21");
 				Transform levelactive = levels[Random.Range(22, 23)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 23;
 				ImageFade.FadeNow = 2;
@@ -662,7 +662,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level21");
 				Transform levelactive = levels[Random.Range(23, 24)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 24;
 				ImageFade.FadeNow = 2;
@@ -680,7 +680,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level22");
 				Transform levelactive = levels[Random.Range(24, 25)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 25;
 				ImageFade.FadeNow = 2;
@@ -698,7 +698,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level23");
 				Transform levelactive = levels[Random.Range(25, 26)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 26;
 				ImageFade.FadeNow = 2;
@@ -716,7 +716,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level24");
 				Transform levelactive = levels[Random.Range(26, 27)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 27;
 				ImageFade.FadeNow = 2;
@@ -734,7 +734,7 @@ public class MenuAnim : MonoBehaviour
 				GameManager.Quitfase = 2;
 				Debug.Log("Loading level24");
 				Transform levelactive = levels[Random.Range(27, 28)];
-				Transform Level = (Transform)Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
+				Instantiate(levelactive, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 				GameManager.GameMode = 1;
 				Mission = 28;
 				ImageFade.FadeNow = 2;
