@@ -15,7 +15,7 @@ public class Pservices : MonoBehaviour
     void Start()
     {
         //**sign in google
-        LogVisualizato = (PlayerPrefs.GetInt("Name") == 0) ? false : true;
+        LogVisualizato = PlayerPrefs.GetInt("Name") != 0;
 
         PlayGamesPlatform.DebugLogEnabled = true;
         // Activate makes this platform Social.Active; the report callbacks below cast
